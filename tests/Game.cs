@@ -19,11 +19,11 @@ static class Game
 		return dataPath;
 	}
 
-	/// <summary>Starts the scene and runs until the spawner's first ships are out.</summary>
+	/// <summary>Starts the scene and runs until the spawner's first ships are out and have started.</summary>
 	public static List<GameObject> Battle()
 	{
 		Start();
-		EngineLoop.Run(Day.RefreshTime);
+		EngineLoop.Run(Day.RefreshTime + EngineLoop.Step);
 		return move.m_EnemyList.Where(ship => ship).ToList();
 	}
 
@@ -38,7 +38,7 @@ static class Game
 	public static double Angle(GameObject ship, Vector3 point)
 	{
 		Vector3 forward = ship.transform.rotation * Vector3.forward, to = point - ship.transform.position;
-		return Math.Acos((forward.x * to.x + forward.y * to.y + forward.z * to.z) / to.magnitude) * 180 / Math.PI;
+		return Math.Acos(Math.Clamp((forward.x * to.x + forward.y * to.y + forward.z * to.z) / to.magnitude, -1, 1)) * 180 / Math.PI;
 	}
 
 	public static string Log(Action action)
