@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -49,6 +50,21 @@ public class BattleTests
 		angle = Game.Angle(ship, spawn);
 		EngineLoop.Run(1f);
 		Assert.True(Game.Angle(ship, spawn) < angle - 5);
+	}
+
+	[Fact]
+	public void AShipTouchingSceneryTurnsAwayUntilItLeavesIt()
+	{
+		GameObject ship = Game.Battle()[0];
+		Collider rock = GameObject.Find("Rock").GetComponent<Collider>();
+		Host.Hit(ship, rock.gameObject);
+		float heading = ship.transform.eulerAngles.y;
+		EngineLoop.Run(0.2f);
+		Assert.Equal(10f, Game.Turn(ship.transform.eulerAngles.y - heading), 2);
+		ship.SendMessage("OnTriggerExit", rock);
+		heading = ship.transform.eulerAngles.y;
+		EngineLoop.Run(0.2f);
+		Assert.InRange(Math.Abs(Game.Turn(ship.transform.eulerAngles.y - heading)), 0.1f, 6f);
 	}
 
 	[Fact]

@@ -41,6 +41,9 @@ static class Game
 		return Math.Acos(Math.Clamp((forward.x * to.x + forward.y * to.y + forward.z * to.z) / to.magnitude, -1, 1)) * 180 / Math.PI;
 	}
 
+	/// <summary>A change of angle as -180 to 180 degrees.</summary>
+	public static float Turn(float degrees) { return (degrees + 540f) % 360f - 180f; }
+
 	public static string Log(Action action)
 	{
 		TextWriter console = Console.Out;

@@ -82,11 +82,11 @@ public class HostTests
 		{
 			EngineLoop.Frame();
 			Vector3 now = player.localEulerAngles;
-			float roll = Turn(now.x - last.x), pitch = Turn(now.z - last.z), bob = player.position.y - lastY;
+			float roll = Game.Turn(now.x - last.x), pitch = Game.Turn(now.z - last.z), bob = player.position.y - lastY;
 			Assert.InRange(roll, -sway.m_ChangeRX - 0.0015f, sway.m_ChangeRX + 0.0015f);
 			Assert.InRange(pitch, -sway.m_ChangeRZ - 0.0015f, sway.m_ChangeRZ + 0.0015f);
 			Assert.InRange(bob, -sway.m_ChangePY - 0.00015f, sway.m_ChangePY + 0.00015f);
-			Assert.Equal(0f, Turn(now.y), 2);
+			Assert.Equal(0f, Game.Turn(now.y), 2);
 			lowest = Math.Min(lowest, roll);
 			highest = Math.Max(highest, roll);
 			last = now;
@@ -94,8 +94,6 @@ public class HostTests
 		}
 		Assert.True(lowest < -sway.m_ChangeRX / 2 && highest > sway.m_ChangeRX / 2);
 	}
-
-	static float Turn(float degrees) { return (degrees + 540f) % 360f - 180f; }
 
 	[Fact]
 	public void TheViewportFollowsItsCorners()

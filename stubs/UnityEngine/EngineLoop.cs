@@ -64,7 +64,6 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float time { get { return (float)EngineLoop.s_Time; } }
 		public static float deltaTime { get { return EngineLoop.Step; } }
 	}
 }
