@@ -8,7 +8,6 @@ using UnityEngine;
 
 public static class Host
 {
-	public static readonly string[] ShipNames = { "Destroyer", "Cruiser" };
 	static byte[] s_Data;
 
 	/// <summary>Starts the game's scene afresh with its saved data under dataPath, as a new run of the player.</summary>
@@ -86,8 +85,8 @@ public static class Host
 
 	static void BuildPrefabs()
 	{
-		GameObject gift = Window<UIGiftWindow>("UIGiftWindow").gameObject;
-		UIGiftWindow giftWindow = gift.GetComponent<UIGiftWindow>();
+		UIGiftWindow giftWindow = Window<UIGiftWindow>("UIGiftWindow");
+		GameObject gift = giftWindow.gameObject;
 		giftWindow.m_sc = gift.GetComponent<TweenScale>();
 		giftWindow.m_item1 = GiftBox(gift, "Item1");
 		giftWindow.m_item2 = GiftBox(gift, "Item2");
@@ -105,7 +104,7 @@ public static class Host
 			Prefab("Prefab/" + name);
 		foreach (string sound in new[] { "shipfire", "enemydeath", "boom" })
 			Resources.Register("Sound/" + sound, new AudioClip { name = sound });
-		foreach (string name in ShipNames)
+		foreach (string name in new[] { "Destroyer", "Cruiser" })
 			EnemyShip(name);
 	}
 
@@ -158,9 +157,7 @@ public static class Host
 
 	static GameObject Prefab(string path)
 	{
-		GameObject prefab = Resources.Load(path) as GameObject;
-		if (prefab != null) return prefab;
-		prefab = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+		GameObject prefab = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
 		Resources.Register(path, prefab);
 		return prefab;
 	}
