@@ -17,9 +17,8 @@ public class AssetManager : MonoBehaviour
     public static Object ResourceLoad(string ResourcePath)
     {
         Object TempObject = Resources.Load(ResourcePath);
-        // Dictionary.Add throws on a duplicate key, so calling this twice for the same path fails;
-        // a failed load still caches null under the path.
-        m_DicAssetList.Add(ResourcePath, TempObject);
+        // Loading a path again replaces its entry; a failed load still caches null under the path.
+        m_DicAssetList[ResourcePath] = TempObject;
         return TempObject;
     }
 
@@ -174,9 +173,9 @@ public class AssetManager : MonoBehaviour
             GameObject m_NewGameObj = Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
             m_NewGameObj.transform.parent = parent.transform;
             // Local position and scale are reset after parenting; rotation is set in world space
-            // to a default Quaternion.
+            // to the identity.
             m_NewGameObj.transform.localPosition = new Vector3(0, 0, 0);
-            m_NewGameObj.transform.rotation = new Quaternion();
+            m_NewGameObj.transform.rotation = Quaternion.identity;
             m_NewGameObj.transform.localScale = new Vector3(1, 1, 1);
             return m_NewGameObj;
         }
@@ -187,7 +186,7 @@ public class AssetManager : MonoBehaviour
             GameObject m_NewGameObj = Instantiate(m_ResourcePath) as GameObject;
             m_NewGameObj.transform.parent = parent.transform;
             m_NewGameObj.transform.localPosition = new Vector3(0, 0, 0);
-            m_NewGameObj.transform.rotation = new Quaternion ();
+            m_NewGameObj.transform.rotation = Quaternion.identity;
             m_NewGameObj.transform.localScale = new Vector3(1, 1, 1);
             return m_NewGameObj;
         }
@@ -198,8 +197,7 @@ public class AssetManager : MonoBehaviour
     /// </summary>
     public static void LoadUiAsset()
     {
-        // Preloads these windows so later opens take the cached path; calling this a second time
-        // throws on the duplicate keys.
+        // Preloads these windows so later opens take the cached path.
         ResourceLoad("Prefab/UI/UIFailWindow");
         ResourceLoad("Prefab/UI/UIPauseWindow");
         ResourceLoad("Prefab/UI/UIWinGameWindow");

@@ -111,6 +111,7 @@ public class ShipRotation : MonoBehaviour {
 		//Y轴上的动画，是为了保证角色能贴着海面移动，
 		//这个规律是决定角色的位置不是上升就是下降，但比latermovement中的高度要低（childtransform中的）
 		//要不然船移动起来最后会飞出天空
+		if(m_ChangePY == 0f){m_PY = 0f;}
 		transform.position += new Vector3(0f,m_PY*m_Speed,0f);
 		
 		// With an amplitude of 0 the value would still jitter by one step each call; forcing it to

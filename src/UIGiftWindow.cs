@@ -21,11 +21,13 @@ public class UIGiftWindow : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Timeline from the pick: reveal at 0.25s, open the rest at 1.5s, close at 5s. Disabling the
-	/// collider stops a second tap on the same box.
+	/// Timeline from the pick: reveal at 0.25s, open the rest at 1.5s, close at 5s. Only the first
+	/// pick counts; disabling the collider also stops a second tap on the same box.
 	/// </summary>
 	public void GetItemGift(GameObject obj)
 	{
+		if(m_item != null)
+			return;
 		obj.GetComponent<TweenRotation>().Play (true);
 		obj.collider.enabled = false;
 		m_item = obj;

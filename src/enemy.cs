@@ -223,7 +223,8 @@ public class enemy : MonoBehaviour {
 	
 	void FixedUpdate(){
 		Move();
-		StartLerp();
+		if(!mDeath)
+			StartLerp();
 	}
 	
 	

@@ -14,7 +14,9 @@ public class HostTests
 		Assert.Equal("boom(Clone)", AssetManager.Instantiate("Prefab/Player/boom").name);
 		Assert.Same(boom, AssetManager.InstantiateObject("Prefab/Player/boom"));
 
-		// The windows of the battle were preloaded at the start.
+		// The windows of the battle were preloaded at the start, and preloading them again, as a
+		// reloaded scene does, works.
+		AssetManager.LoadUiAsset();
 		Resources.Register("Prefab/UI/UIFailWindow", new GameObject("newer fail"));
 		Assert.Equal("UIFailWindow(Clone)", AssetManager.Instantiate("Prefab/UI/UIFailWindow").name);
 

@@ -24,6 +24,8 @@ public class WindowTests
 		Assert.Equal(money + amount, UIShopData.Money);
 		Assert.False(window.m_item2.collider.enabled);
 		Assert.True(Part(window.m_item1, "b1").activeSelf);
+		// A second box tapped before the rest open gives nothing more.
+		window.gameObject.SendMessage("GetItemGift", window.m_item1);
 
 		EngineLoop.Run(1.5f);
 		foreach (GameObject box in new[] { window.m_item1, window.m_item3 })
