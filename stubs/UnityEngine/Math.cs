@@ -41,8 +41,7 @@ namespace UnityEngine
 
 		Num.Quaternion N { get { return new Num.Quaternion(x, y, z, w); } }
 		static Quaternion From(Num.Quaternion q) { return new Quaternion(q.X, q.Y, q.Z, q.W); }
-		// A zero quaternion, such as new Quaternion(), stands for no rotation.
-		internal Quaternion Normalized() { return x == 0 && y == 0 && z == 0 && w == 0 ? identity : From(Num.Quaternion.Normalize(N)); }
+		internal Quaternion Normalized() { return From(Num.Quaternion.Normalize(N)); }
 
 		public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
 		public static Quaternion Euler(float x, float y, float z)
