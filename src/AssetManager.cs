@@ -36,8 +36,7 @@ public class AssetManager : MonoBehaviour
         }
         else
         {
-            Object TempObject = ResourceLoad(ResourcePath);
-            return TempObject;
+            return ResourceLoad(ResourcePath);
         }
     }
 
@@ -52,14 +51,12 @@ public class AssetManager : MonoBehaviour
         {
             // This resolves to Object.Instantiate through the base class, not back into these
             // string overloads.
-            GameObject m_NewGameObj = Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
-            return m_NewGameObj;
+            return Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
         }
         else
         {
-            GameObject m_ResourcePath = ResourceLoad(ResourcePath) as GameObject;
-            GameObject m_NewGameObj = Instantiate(m_ResourcePath) as GameObject;
-            return m_NewGameObj;
+            GameObject prefab = ResourceLoad(ResourcePath) as GameObject;
+            return Instantiate(prefab);
         }
     }
 
@@ -70,11 +67,11 @@ public class AssetManager : MonoBehaviour
     /// <param name="trans">Trans.</param>
     public static GameObject Instantiate(GameObject obj, Transform trans)
     {
-        GameObject m_NewGameObj = Instantiate(obj) as GameObject;
+        GameObject m_NewGameObj = Instantiate(obj);
         // The child is reparented before scale is reset, so its local scale ends as 1 under the
         // new parent.
         m_NewGameObj.transform.parent = trans;
-        m_NewGameObj.transform.localScale = new Vector3(1, 1, 1);
+        m_NewGameObj.transform.localScale = Vector3.one;
         return m_NewGameObj;
     }
 
@@ -85,8 +82,7 @@ public class AssetManager : MonoBehaviour
     public static GameObject Instantiate(GameObject obj)
     {
         // The cast to Object picks the engine method and keeps this overload from calling itself.
-        GameObject m_NewGameObj = Object.Instantiate((Object)obj) as GameObject;
-        return m_NewGameObj;
+        return Object.Instantiate((Object)obj) as GameObject;
     }
 
     /// <summary>
@@ -106,9 +102,9 @@ public class AssetManager : MonoBehaviour
         }
         else
         {
-            GameObject m_ResourcePath = ResourceLoad(ResourcePath) as GameObject;
+            GameObject prefab = ResourceLoad(ResourcePath) as GameObject;
 
-            GameObject m_NewGameObj = Instantiate(m_ResourcePath) as GameObject;
+            GameObject m_NewGameObj = Instantiate(prefab);
             m_NewGameObj.transform.position = trans.position;
             m_NewGameObj.transform.rotation = trans.rotation;
             return m_NewGameObj;
@@ -116,35 +112,35 @@ public class AssetManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Instantiate the specified ResourcePath and trans.
+    /// Instantiate the specified ResourcePath and position.
     /// </summary>
     /// <param name="ResourcePath">Resource path.</param>
-    /// <param name="trans">Trans.</param>
-    public static GameObject Instantiate(string ResourcePath, Vector3 trans)
+    /// <param name="position">Position.</param>
+    public static GameObject Instantiate(string ResourcePath, Vector3 position)
     {
         if (m_DicAssetList.ContainsKey(ResourcePath))
         {
             GameObject m_NewGameObj = Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
-            m_NewGameObj.transform.position = trans;
+            m_NewGameObj.transform.position = position;
             return m_NewGameObj;
         }
         else
         {
-            GameObject m_ResourcePath = ResourceLoad(ResourcePath) as GameObject;
+            GameObject prefab = ResourceLoad(ResourcePath) as GameObject;
 
-            GameObject m_NewGameObj = Instantiate(m_ResourcePath) as GameObject;
-            m_NewGameObj.transform.position = trans;
+            GameObject m_NewGameObj = Instantiate(prefab);
+            m_NewGameObj.transform.position = position;
             return m_NewGameObj;
         }
     }
 
     /// <summary>
-    /// Instantiate the specified ResourcePath, trans and parent.
+    /// Instantiate the specified ResourcePath, position and parent.
     /// </summary>
     /// <param name="ResourcePath">Resource path.</param>
-    /// <param name="trans">Trans.</param>
+    /// <param name="position">Position.</param>
     /// <param name="parent">Parent.</param>
-    public static GameObject Instantiate(string ResourcePath, Vector3 trans, GameObject parent)
+    public static GameObject Instantiate(string ResourcePath, Vector3 position, GameObject parent)
     {
         if (m_DicAssetList.ContainsKey(ResourcePath))
         {
@@ -152,16 +148,16 @@ public class AssetManager : MonoBehaviour
             // Parent is set first, then position, so the world position given is kept under the
             // parent.
             m_NewGameObj.transform.parent = parent.transform;
-            m_NewGameObj.transform.position = trans;
+            m_NewGameObj.transform.position = position;
             return m_NewGameObj;
         }
         else
         {
-            GameObject m_ResourcePath = ResourceLoad(ResourcePath) as GameObject;
+            GameObject prefab = ResourceLoad(ResourcePath) as GameObject;
 
-            GameObject m_NewGameObj = Instantiate(m_ResourcePath) as GameObject;
+            GameObject m_NewGameObj = Instantiate(prefab);
             m_NewGameObj.transform.parent = parent.transform;
-            m_NewGameObj.transform.position = trans;
+            m_NewGameObj.transform.position = position;
             return m_NewGameObj;
         }
     }
@@ -174,20 +170,20 @@ public class AssetManager : MonoBehaviour
             m_NewGameObj.transform.parent = parent.transform;
             // Local position and scale are reset after parenting; rotation is set in world space
             // to the identity.
-            m_NewGameObj.transform.localPosition = new Vector3(0, 0, 0);
+            m_NewGameObj.transform.localPosition = Vector3.zero;
             m_NewGameObj.transform.rotation = Quaternion.identity;
-            m_NewGameObj.transform.localScale = new Vector3(1, 1, 1);
+            m_NewGameObj.transform.localScale = Vector3.one;
             return m_NewGameObj;
         }
         else
         {
-            GameObject m_ResourcePath = ResourceLoad(ResourcePath) as GameObject;
+            GameObject prefab = ResourceLoad(ResourcePath) as GameObject;
 
-            GameObject m_NewGameObj = Instantiate(m_ResourcePath) as GameObject;
+            GameObject m_NewGameObj = Instantiate(prefab);
             m_NewGameObj.transform.parent = parent.transform;
-            m_NewGameObj.transform.localPosition = new Vector3(0, 0, 0);
+            m_NewGameObj.transform.localPosition = Vector3.zero;
             m_NewGameObj.transform.rotation = Quaternion.identity;
-            m_NewGameObj.transform.localScale = new Vector3(1, 1, 1);
+            m_NewGameObj.transform.localScale = Vector3.one;
             return m_NewGameObj;
         }
     }
