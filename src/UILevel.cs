@@ -25,8 +25,8 @@ public class UILevel
 		// the reference compare equal to null again.
 		if(ui == null)
 		{
-			GameObject tt = GameObject.Find("UI Root/Camera/UI");
-			ui = ((GameObject)AssetManager.Instantiate("Prefab/UI/UILevelWindow", tt)).GetComponent<UILevelWindow>();
+			GameObject parent = GameObject.Find("UI Root/Camera/UI");
+			ui = AssetManager.Instantiate("Prefab/UI/UILevelWindow", parent).GetComponent<UILevelWindow>();
 		}
 		ui.BackPt2();
 	}

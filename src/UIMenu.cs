@@ -21,8 +21,8 @@ public class UIMenu
 		// The window is created only once and reused while it still exists.
 		if(ui == null)
 		{
-			GameObject tt = GameObject.Find("UI Root/Camera/UI");
-			ui = ((GameObject)AssetManager.Instantiate("Prefab/UI/UIMenuWindow", tt)).GetComponent<UIMenuWindow>();
+			GameObject parent = GameObject.Find("UI Root/Camera/UI");
+			ui = AssetManager.Instantiate("Prefab/UI/UIMenuWindow", parent).GetComponent<UIMenuWindow>();
 		}
 		// Show runs on every call, including the first right after creation.
 		ui.Show();

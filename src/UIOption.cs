@@ -21,8 +21,8 @@ public class UIOption {
 		// window.
 		if(ui == null)
 		{
-			GameObject tt = GameObject.Find("UI Root/Camera/UI");
-			ui = ((GameObject)AssetManager.Instantiate("Prefab/UI/UIOptionWindow", tt)).GetComponent<UIOptionWindow>();
+			GameObject parent = GameObject.Find("UI Root/Camera/UI");
+			ui = AssetManager.Instantiate("Prefab/UI/UIOptionWindow", parent).GetComponent<UIOptionWindow>();
 		}
 	}
 	
