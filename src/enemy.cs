@@ -163,7 +163,7 @@ public class enemy : MonoBehaviour {
 		planegun.name = "enemyplayerPlane";
 		planegun.SetActive (true);
 		planegun.transform.localScale = new Vector3(0.3f,0.3f,0.3f);
-		planegun.transform.position = mPlaneBirth.transform.position + new Vector3(0,0,0);				
+		planegun.transform.position = mPlaneBirth.transform.position;				
 		
 	} 
 	
@@ -358,19 +358,19 @@ public class enemy : MonoBehaviour {
 			
 			mListObj.Add(hit.gameObject);
 			
-			paodan data1 = hit.gameObject.GetComponent<paodan>();
+			paodan shell = hit.gameObject.GetComponent<paodan>();
 			
-			if(data1 == null)
+			if(shell == null)
 			{
 				m_health -= hit.gameObject.GetComponent<Followpaodan>().GetDamge();
 			}
 			else
 			{
-				m_health -= data1.GetDamge();
+				m_health -= shell.GetDamge();
 			}
 
 
-			GameObject boomObject = AssetManager.Instantiate("Prefab/Player/ByPlaneAttackBig") as GameObject;
+			GameObject boomObject = AssetManager.Instantiate("Prefab/Player/ByPlaneAttackBig");
 			AudioManager.Instance.PlayEffects(boomObject,"boom",0.3f);
 			boomObject.transform.position = hit.gameObject.transform.position;
 			boomObject.SetActive(true);
@@ -385,18 +385,18 @@ public class enemy : MonoBehaviour {
 			
 			mListObj.Add(hit.gameObject);
 			
-			paodan data2 = hit.gameObject.GetComponent<paodan>();
+			paodan shell = hit.gameObject.GetComponent<paodan>();
 			
-			if(data2 == null)
+			if(shell == null)
 			{
 				m_health -= hit.gameObject.GetComponent<Followpaodan>().GetDamge();
 			}
 			else
 			{
-				m_health -= data2.GetDamge();
+				m_health -= shell.GetDamge();
 			}
 			
-			GameObject boomObject = AssetManager.Instantiate("Prefab/Player/boom") as GameObject;
+			GameObject boomObject = AssetManager.Instantiate("Prefab/Player/boom");
 			AudioManager.Instance.PlayEffects(boomObject,"boom",0.3f);
 			boomObject.transform.position = hit.gameObject.transform.position;
 			boomObject.SetActive(true);
@@ -417,7 +417,7 @@ public class enemy : MonoBehaviour {
 				m_health -= 5;
 			
 			
-			GameObject boomObject = AssetManager.Instantiate("Prefab/Player/ByPlaneAttack") as GameObject;
+			GameObject boomObject = AssetManager.Instantiate("Prefab/Player/ByPlaneAttack");
 			AudioManager.Instance.PlayEffects(boomObject,"boom",0.3f);
 			boomObject.transform.position = hit.gameObject.transform.position;
 			boomObject.SetActive(true);
