@@ -35,43 +35,43 @@ public class DatabaseManager {
 		sqlManager = new SimpleSQLManager();
 				// The external-storage copy is preferred; it is seeded from the bundled data only
 				// when its folder already exists.
-				string path1 = "/sdcard/Android/data/com.AURORA.UltimateSeaBattle3D/files/run.bytes";
-				string path2 = "/sdcard/Android/data/com.AURORA.UltimateSeaBattle3D/files";
-				if (!File.Exists(path1))
+				string externalFile = "/sdcard/Android/data/com.AURORA.UltimateSeaBattle3D/files/run.bytes";
+				string externalFolder = "/sdcard/Android/data/com.AURORA.UltimateSeaBattle3D/files";
+				if (!File.Exists(externalFile))
 				{
 					// The debug text records which branch ran: 1 seed external, 2 open external, 3
 					// seed internal, 4 open internal.
 					GameObject.Find ("Main Camera").GetComponent<MainLogic>().m_debug.text="1";
 					TextAsset txt =  GameObject.Find ("Main Camera").GetComponent<MainLogic>().m_data;
-					if (Directory.Exists(path2))
+					if (Directory.Exists(externalFolder))
 					{
-						File.WriteAllBytes(path1, txt.bytes);
+						File.WriteAllBytes(externalFile, txt.bytes);
 					}
 				}
 				
 				// Fallback under persistentDataPath, seeded from the same bundled bytes on first
 				// run.
-				string path3 = Application.persistentDataPath + "/run.bytes";
-				if (File.Exists(path1))
+				string persistentFile = Application.persistentDataPath + "/run.bytes";
+				if (File.Exists(externalFile))
 				{
 					GameObject.Find ("Main Camera").GetComponent<MainLogic>().m_debug.text="2";
-					sqlManager.dbFileName = path1;
+					sqlManager.dbFileName = externalFile;
 					sqlManager.Initialize(false);
 				}
 				else
 				{
 					// An existing file is never overwritten, so unlocks and upgrades saved in it
 					// survive restarts.
-					if (!File.Exists(path3))
+					if (!File.Exists(persistentFile))
 					{
 						GameObject.Find ("Main Camera").GetComponent<MainLogic>().m_debug.text="3";
 						TextAsset txt =  GameObject.Find ("Main Camera").GetComponent<MainLogic>().m_data;
-						File.WriteAllBytes(path3, txt.bytes);
+						File.WriteAllBytes(persistentFile, txt.bytes);
 					}
-					if (File.Exists(path3))
+					if (File.Exists(persistentFile))
 					{
 						GameObject.Find ("Main Camera").GetComponent<MainLogic>().m_debug.text="4";
-						sqlManager.dbFileName = path3;
+						sqlManager.dbFileName = persistentFile;
 						sqlManager.Initialize(false);
 					}
 				}
@@ -114,8 +114,7 @@ public class DatabaseManager {
 	public List<DB_Audio> GetAudio()
 	{
 		string sql = "SELECT * FROM Audio";
-		List<DB_Audio> dbLists = sqlManager.Query<DB_Audio>(sql);
-		return dbLists;
+		return sqlManager.Query<DB_Audio>(sql);
 	}
 	
 	
@@ -130,30 +129,26 @@ public class DatabaseManager {
 	public List<DB_DayRefresh> GetDayRefresh()
 	{
 		string sql = "SELECT * FROM DayRefresh";
-		List<DB_DayRefresh> dbLists = sqlManager.Query<DB_DayRefresh>(sql);
-		return dbLists;
+		return sqlManager.Query<DB_DayRefresh>(sql);
 	}
 	
 	public List<DB_Ship> GetAllShip()
 	{
 		string sql = "SELECT * FROM Ship";
-		List<DB_Ship> dbLists = sqlManager.Query<DB_Ship>(sql);
-		return dbLists;
+		return sqlManager.Query<DB_Ship>(sql);
 	}
 	
 	
 	public List<DB_ShipItemLevel> GetShipItemLevel()
 	{
 		string sql = "SELECT * FROM ShipItemLevel";
-		List<DB_ShipItemLevel> dbLists = sqlManager.Query<DB_ShipItemLevel>(sql);
-		return dbLists;
+		return sqlManager.Query<DB_ShipItemLevel>(sql);
 	}
 	
 	public List<DB_Level> GetLevel()
 	{
 		string sql = "SELECT * FROM Level";
-		List<DB_Level>  dbLists = sqlManager.Query<DB_Level>(sql);
-		return dbLists;
+		return sqlManager.Query<DB_Level>(sql);
 	}
 	
 	public void UpdateLevel(int star, int level)
@@ -196,7 +191,7 @@ public class DatabaseManager {
 	
 	public void UpdateSql(string sql)
 	{
-		int temp = sqlManager.Execute(sql);
+		sqlManager.Execute(sql);
 	}
 
 	public void ShipItemLevelUp(int id, int index)
